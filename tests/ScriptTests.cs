@@ -1,0 +1,181 @@
+// Each test builds its scene and sends Start, Update and OnCollisionEnter as the example does. The
+// stand-in's scene and Time are static, so all tests stay in this one class and run one at a time.
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class ScriptTests
+{
+    readonly StringWriter log = new StringWriter();
+
+    public ScriptTests()
+    {
+        GameObject.live.Clear();
+        Console.SetOut(log);
+    }
+
+    static GameObject Prefab(string name)
+    {
+        var prefab = new GameObject(name);
+        prefab.AddComponent<Rigidbody>();
+        UnityEngine.Object.Destroy(prefab);
+        return prefab;
+    }
+
+    static void SendToAll(string methodName)
+    {
+        foreach (GameObject gameObject in GameObject.live.ToArray())
+            gameObject.SendMessage(methodName, null);
+    }
+
+    /// <summary>One frame of 0.05 s; returns the objects that it added to the scene.</summary>
+    static GameObject[] Frame()
+    {
+        GameObject[] before = GameObject.live.ToArray();
+        Time.deltaTime = 0.05f;
+        SendToAll("Update");
+        return GameObject.live.Except(before).ToArray();
+    }
+
+    static TickerManager StartedTicker(float spawnTime)
+    {
+        var ticker = new GameObject("Ticker").AddComponent<TickerManager>();
+        ticker.spawnTime = spawnTime;
+        ticker.pixelPrefabs = Enumerable.Range(0, 6).Select(i => Prefab("P" + i)).ToArray();
+        ticker.nozzles = Enumerable.Range(0, 5).Select(row => {
+            var nozzle = new GameObject("Nozzle");
+            nozzle.transform.position = new Vector3(0f, 4 - row, 0f);
+            return nozzle.AddComponent<nosel1>();
+        }).ToArray();
+        SendToAll("Start");
+        return ticker;
+    }
+
+    /// <summary>The nozzle rows that the pixels stand at, and each one's name.</summary>
+    static string[] Emitted(TickerManager ticker, GameObject[] pixels)
+    {
+        return pixels.Select(pixel => Array.FindIndex(ticker.nozzles,
+            nozzle => nozzle.transform.position.Equals(pixel.transform.position)) + pixel.name).ToArray();
+    }
+
+    [Fact]
+    public void TickerPlaysItsColumnsInTurnAndLoops()
+    {
+        TickerManager ticker = StartedTicker(0.1f);
+
+        Assert.Equal(new[] { "0P1", "1P1", "2P1", "3P1", "4P1" }, Emitted(ticker, Frame()));
+        Assert.Empty(Frame());
+        Assert.Empty(Frame());
+        Assert.Equal(new[] { "0P1", "4P1" }, Emitted(ticker, Frame()));
+
+        ticker.spawnTime = 0f;
+        ticker.timer = 0f;
+        for (int column = 2; column < 5; column++)
+            Frame();
+        Assert.Empty(Frame());
+        Assert.Equal(6, ticker.pixelIndex);
+        for (int column = 6; column <= 180; column++)
+            Frame();
+        Assert.Equal(0, ticker.pixelIndex);
+        Assert.Equal(5, Frame().Length);
+    }
+
+    [Fact]
+    public void PausedTickerHoldsAndRestartRewinds()
+    {
+        TickerManager ticker = StartedTicker(0.1f);
+        Frame();
+
+        ticker.isPlaying = false;
+        Assert.Empty(Frame());
+        Assert.Empty(Frame());
+        Assert.Equal(1, ticker.pixelIndex);
+        Assert.Equal(0.1f, ticker.timer);
+
+        ticker.TickerRestart();
+        Frame();
+        Frame();
+        Assert.Equal(new[] { "0P1", "1P1", "2P1", "3P1", "4P1" }, Emitted(ticker, Frame()));
+    }
+
+    [Fact]
+    public void SetPixelsAfterStartChangesWhatPlays()
+    {
+        TickerManager ticker = StartedTicker(0f);
+        ticker.SetPixels(0, new[] { false, false, true, false, false }, ticker.pixelPrefabs[3]);
+
+        Assert.Equal(new[] { "2P3" }, Emitted(ticker, Frame()));
+    }
+
+    [Fact]
+    public void NozzleSpawnsAPixelMovingAlongItsUp()
+    {
+        var nozzle = new GameObject("Nozzle").AddComponent<nosel1>();
+        nozzle.transform.position = new Vector3(1f, 2f, 3f);
+        nozzle.transform.rotation = Quaternion.Euler(0f, 0f, 90f);
+        GameObject prefab = Prefab("Pixel");
+        prefab.GetComponent<Rigidbody>().mass = 4f;
+
+        nozzle.SpawnPixel(prefab);
+
+        GameObject pixel = Assert.Single(GameObject.live, gameObject => gameObject.name == "Pixel");
+        Assert.Equal(nozzle.transform.position, pixel.transform.position);
+        Assert.Equal(nozzle.transform.rotation, pixel.transform.rotation);
+        Vector3 velocity = pixel.GetComponent<Rigidbody>().velocity;
+        Assert.Equal(-5f, velocity.x, 4);
+        Assert.Equal(0f, velocity.y, 4);
+        Assert.Equal(0f, velocity.z, 4);
+        Assert.Equal(default(Vector3), prefab.GetComponent<Rigidbody>().velocity);
+    }
+
+    [Fact]
+    public void LauncherFiresElevenProjectilesAlongShotPos()
+    {
+        var launcher = new GameObject("Launcher");
+        Push push = launcher.AddComponent<Push>();
+        push.projectile = Prefab("Projectile").GetComponent<Rigidbody>();
+        push.projectile.mass = 2f;
+        push.shotPos = new GameObject("ShotPos").transform;
+        push.shotPos.rotation = Quaternion.Euler(-30f, 0f, 0f);
+        SendToAll("Start");
+
+        for (int frame = 1; frame <= 11; frame++) {
+            Vector3 velocity = Assert.Single(Frame()).GetComponent<Rigidbody>().velocity;
+            Assert.Equal(0f, velocity.x, 4);
+            Assert.Equal(5f, velocity.y, 4);
+            Assert.Equal(8.6603f, velocity.z, 4);
+        }
+        Assert.Empty(Frame());
+        Assert.Equal(Enumerable.Repeat("True", 12), log.ToString().Split(Environment.NewLine, StringSplitOptions.RemoveEmptyEntries));
+    }
+
+    [Fact]
+    public void CollisionWithTheFlagSwitchesFireCubeOff()
+    {
+        var launcher = new GameObject("Launcher");
+        Push push = launcher.AddComponent<Push>();
+        launcher.AddComponent<PixelFlag>();
+        push.amountShot = 11; // done firing, so no projectile is needed
+
+        launcher.SendMessage("OnCollisionEnter", new Collision(new GameObject("Projectile")));
+        Frame();
+
+        Assert.False(push.FireCube);
+        Assert.Equal("False", log.ToString().Trim());
+    }
+
+    [Fact]
+    public void DestroyerRemovesWhatHitsIt()
+    {
+        var destroyer = new GameObject("Destroyer");
+        destroyer.AddComponent<GameObjectDestroyer1>();
+        var projectile = new GameObject("Projectile");
+
+        destroyer.SendMessage("OnCollisionEnter", new Collision(projectile));
+
+        Assert.Equal(new[] { destroyer }, GameObject.live);
+        Assert.Equal("its working", log.ToString().Trim());
+    }
+}
