@@ -6,7 +6,7 @@ using System.Linq;
 using UnityEngine;
 using static System.Console;
 
-static class Program
+public static class Program
 {
     static void Main()
     {
@@ -38,16 +38,7 @@ static class Program
         foreach (GameObject gameObject in GameObject.live.ToArray())
             Object.Destroy(gameObject);
 
-        // The ticker: six colour prefabs and five nozzles in a column, nozzles[0] at the top.
-        var ticker = new GameObject("Ticker").AddComponent<TickerManager>();
-        ticker.spawnTime = 0.1f;
-        ticker.pixelPrefabs = new[] { "Red", "Blue", "Green", "Yellow", "Orange", "Purple" }.Select(Prefab).ToArray();
-        ticker.nozzles = Enumerable.Range(0, 5).Select(row => {
-            var nozzle = new GameObject("Nozzle");
-            nozzle.transform.position = new Vector3(0f, 4 - row, 0f);
-            return nozzle.AddComponent<nosel1>();
-        }).ToArray();
-
+        TickerManager ticker = Ticker(0.1f);
         SendToAll("Start");
         WriteLine("the ticker's columns, nozzles[0] on the left:");
         for (int emitted = 0; emitted < 181;) {
@@ -62,8 +53,22 @@ static class Program
         }
     }
 
+    /// <summary>The ticker: six colour prefabs and five nozzles in a column, nozzles[0] at the top.</summary>
+    public static TickerManager Ticker(float spawnTime)
+    {
+        var ticker = new GameObject("Ticker").AddComponent<TickerManager>();
+        ticker.spawnTime = spawnTime;
+        ticker.pixelPrefabs = new[] { "Red", "Blue", "Green", "Yellow", "Orange", "Purple" }.Select(Prefab).ToArray();
+        ticker.nozzles = Enumerable.Range(0, 5).Select(row => {
+            var nozzle = new GameObject("Nozzle");
+            nozzle.transform.position = new Vector3(0f, 4 - row, 0f);
+            return nozzle.AddComponent<nosel1>();
+        }).ToArray();
+        return ticker;
+    }
+
     /// <summary>A blank placeholder: a named object with a Rigidbody, kept out of the scene as an asset is.</summary>
-    static GameObject Prefab(string name)
+    public static GameObject Prefab(string name)
     {
         var prefab = new GameObject(name);
         prefab.AddComponent<Rigidbody>();
@@ -71,17 +76,17 @@ static class Program
         return prefab;
     }
 
-    static void SendToAll(string methodName)
+    public static void SendToAll(string methodName)
     {
         foreach (GameObject gameObject in GameObject.live.ToArray())
             gameObject.SendMessage(methodName, null);
     }
 
-    /// <summary>One frame at 60 a second; returns the objects that it added to the scene.</summary>
-    static GameObject[] Frame()
+    /// <summary>One frame, 60 a second unless told; returns the objects that it added to the scene.</summary>
+    public static GameObject[] Frame(float deltaTime = 1f / 60f)
     {
         GameObject[] before = GameObject.live.ToArray();
-        Time.deltaTime = 1f / 60f;
+        Time.deltaTime = deltaTime;
         SendToAll("Update");
         return GameObject.live.Except(before).ToArray();
     }

@@ -1,10 +1,12 @@
-// Each test builds its scene and sends Start, Update and OnCollisionEnter as the example does. The
-// stand-in's scene and Time are static, so all tests stay in this one class and run one at a time.
+// Each test builds its scene and sends Start, Update and OnCollisionEnter through the example's
+// host. The stand-in's scene and Time are static, so all tests stay in this one class and run one
+// at a time.
 using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Program;
 
 public class ScriptTests
 {
@@ -16,39 +18,12 @@ public class ScriptTests
         Console.SetOut(log);
     }
 
-    static GameObject Prefab(string name)
-    {
-        var prefab = new GameObject(name);
-        prefab.AddComponent<Rigidbody>();
-        UnityEngine.Object.Destroy(prefab);
-        return prefab;
-    }
-
-    static void SendToAll(string methodName)
-    {
-        foreach (GameObject gameObject in GameObject.live.ToArray())
-            gameObject.SendMessage(methodName, null);
-    }
-
-    /// <summary>One frame of 0.05 s; returns the objects that it added to the scene.</summary>
-    static GameObject[] Frame()
-    {
-        GameObject[] before = GameObject.live.ToArray();
-        Time.deltaTime = 0.05f;
-        SendToAll("Update");
-        return GameObject.live.Except(before).ToArray();
-    }
+    /// <summary>A frame of 0.05 s, which the ticker's 0.1 s counts down to exactly 0.</summary>
+    static GameObject[] Frame() => Program.Frame(0.05f);
 
     static TickerManager StartedTicker(float spawnTime)
     {
-        var ticker = new GameObject("Ticker").AddComponent<TickerManager>();
-        ticker.spawnTime = spawnTime;
-        ticker.pixelPrefabs = Enumerable.Range(0, 6).Select(i => Prefab("P" + i)).ToArray();
-        ticker.nozzles = Enumerable.Range(0, 5).Select(row => {
-            var nozzle = new GameObject("Nozzle");
-            nozzle.transform.position = new Vector3(0f, 4 - row, 0f);
-            return nozzle.AddComponent<nosel1>();
-        }).ToArray();
+        TickerManager ticker = Ticker(spawnTime);
         SendToAll("Start");
         return ticker;
     }
@@ -65,10 +40,10 @@ public class ScriptTests
     {
         TickerManager ticker = StartedTicker(0.1f);
 
-        Assert.Equal(new[] { "0P1", "1P1", "2P1", "3P1", "4P1" }, Emitted(ticker, Frame()));
+        Assert.Equal(new[] { "0Blue", "1Blue", "2Blue", "3Blue", "4Blue" }, Emitted(ticker, Frame()));
         Assert.Empty(Frame());
         Assert.Empty(Frame());
-        Assert.Equal(new[] { "0P1", "4P1" }, Emitted(ticker, Frame()));
+        Assert.Equal(new[] { "0Blue", "4Blue" }, Emitted(ticker, Frame()));
 
         ticker.spawnTime = 0f;
         ticker.timer = 0f;
@@ -97,7 +72,7 @@ public class ScriptTests
         ticker.TickerRestart();
         Frame();
         Frame();
-        Assert.Equal(new[] { "0P1", "1P1", "2P1", "3P1", "4P1" }, Emitted(ticker, Frame()));
+        Assert.Equal(new[] { "0Blue", "1Blue", "2Blue", "3Blue", "4Blue" }, Emitted(ticker, Frame()));
     }
 
     [Fact]
@@ -106,7 +81,7 @@ public class ScriptTests
         TickerManager ticker = StartedTicker(0f);
         ticker.SetPixels(0, new[] { false, false, true, false, false }, ticker.pixelPrefabs[3]);
 
-        Assert.Equal(new[] { "2P3" }, Emitted(ticker, Frame()));
+        Assert.Equal(new[] { "2Yellow" }, Emitted(ticker, Frame()));
     }
 
     [Fact]
