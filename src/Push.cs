@@ -22,7 +22,7 @@ public class Push : MonoBehaviour
         // frame.
         if (amountShot <= 10)
         {
-            var cube = Instantiate(projectile, new Vector3(0f, 0f, 0f), Quaternion.identity) as Rigidbody;
+            var cube = Instantiate(projectile, shotPos.position, Quaternion.identity) as Rigidbody;
             // Default force mode, so heavier projectiles launch slower along shotPos's forward
             // axis.
             cube.AddForce(shotPos.forward * shotForce);

@@ -114,10 +114,13 @@ public class ScriptTests
         push.projectile.mass = 2f;
         push.shotPos = new GameObject("ShotPos").transform;
         push.shotPos.rotation = Quaternion.Euler(-30f, 0f, 0f);
+        push.shotPos.position = new Vector3(1f, 2f, 3f);
         SendToAll("Start");
 
         for (int frame = 1; frame <= 11; frame++) {
-            Vector3 velocity = Assert.Single(Frame()).GetComponent<Rigidbody>().velocity;
+            GameObject shot = Assert.Single(Frame());
+            Assert.Equal(push.shotPos.position, shot.transform.position);
+            Vector3 velocity = shot.GetComponent<Rigidbody>().velocity;
             Assert.Equal(0f, velocity.x, 4);
             Assert.Equal(5f, velocity.y, 4);
             Assert.Equal(8.6603f, velocity.z, 4);
