@@ -19,8 +19,8 @@ public class Push : MonoBehaviour
     void Update()
     {
         // amountShot starts at 0, so 0 through 10 passes and exactly 11 projectiles spawn, one per
-        // frame.
-        if (amountShot <= 10)
+        // frame, while FireCube stays on.
+        if (FireCube && amountShot <= 10)
         {
             var cube = Instantiate(projectile, shotPos.position, Quaternion.identity) as Rigidbody;
             // Default force mode, so heavier projectiles launch slower along shotPos's forward
