@@ -22,7 +22,7 @@ public class Push : MonoBehaviour
         // frame, while FireCube stays on.
         if (FireCube && amountShot <= 10)
         {
-            var cube = Instantiate(projectile, shotPos.position, Quaternion.identity) as Rigidbody;
+            var cube = Instantiate(projectile, shotPos.position, Quaternion.identity);
             // Default force mode, so heavier projectiles launch slower along shotPos's forward
             // axis.
             cube.AddForce(shotPos.forward * shotForce);
