@@ -17,9 +17,6 @@ public class PixelFlag : MonoBehaviour
 	void OnCollisionEnter(Collision col) 
 	{
 		// Looks up Push on this same GameObject; any collision at all switches FireCube off.
-		Push push = GetComponent<Push>();
-
-			push.FireCube = false;
-		
+		GetComponent<Push>().FireCube = false;
 	}
 }
